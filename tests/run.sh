@@ -3,6 +3,7 @@
 cd "$(dirname "$0")/.."
 out=$(mktemp -d)
 for p in Server Client; do dotnet build 00?_TorvilixRNDWCFAsynchronous$p || exit 1; done
+mono 002_TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchronousClient.exe < <(sleep 3) > "$out/down" 2>&1
 mono 001_TorvilixRNDWCFAsynchronousServer/bin/Debug/net48/TorvilixRNDWCFAsynchronousServer.exe < <(sleep 60) > "$out/server" 2>&1 &
 server=$!
 sleep 5
@@ -10,10 +11,11 @@ mono 002_TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchro
 pkill -P $server sleep; kill $server
 passed=0 failed=0
 check() {
-    if grep -qF "$2" "$out/$1"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1 did not print '$2'"; cat "$out/$1"; fi
+    if grep -qxF "$2" "$out/$1"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1 did not print '$2'"; cat "$out/$1"; fi
 }
 check server "http://localhost:8733/MessageService"
 check client "Waiting for the result"
 check client "Return from Server : Hello"
+check down "Connection refused"
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]

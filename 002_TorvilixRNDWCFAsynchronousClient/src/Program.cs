@@ -19,8 +19,16 @@ namespace Torvilix.RND.WCF.Asynchronous.Client
             Task<string> str = await Task.Factory.StartNew<Task<string>>(() => { return proxy.GetMessages("Hello"); });
             str.ContinueWith((x) => {
                 // IsCompleted is also true when the call faulted.
-                if (x.IsCompleted)
+                if (x.IsFaulted)
+                {
+                    Console.WriteLine(x.Exception.InnerException.GetBaseException().Message);
+                    proxy.Abort();
+                }
+                else
+                {
                     Console.WriteLine(str.Result);
+                    proxy.Close();
+                }
             });
 
             Console.WriteLine("Waiting for the result");

@@ -1,4 +1,5 @@
 using Torvilix.RND.WCF.Asynchronous.Services;
+using System;
 using System.ServiceModel;
 using System.Threading.Tasks;
 namespace Torvilix.RND.WCF.Asynchronous.Client
@@ -19,7 +20,15 @@ namespace Torvilix.RND.WCF.Asynchronous.Client
         public Task<string> GetMessages(string msg)
         {
             // Channel is opened on first use.
-            return Channel.GetMessages(msg);
+            // On Mono the call ends here; a fault goes into the task, as in a task-based call.
+            try
+            {
+                return Channel.GetMessages(msg);
+            }
+            catch (Exception e)
+            {
+                return Task.FromException<string>(e);
+            }
         }        
     }
 }
