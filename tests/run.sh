@@ -2,12 +2,12 @@
 # Builds both programs, starts the server, runs the client against it and checks what each prints.
 cd "$(dirname "$0")/.."
 out=$(mktemp -d)
-for p in Server Client; do dotnet build 00?_TorvilixRNDWCFAsynchronous$p || exit 1; done
-mono 002_TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchronousClient.exe < <(sleep 3) > "$out/down" 2>&1
-mono 001_TorvilixRNDWCFAsynchronousServer/bin/Debug/net48/TorvilixRNDWCFAsynchronousServer.exe < <(sleep 60) > "$out/server" 2>&1 &
+for p in Server Client; do dotnet build TorvilixRNDWCFAsynchronous$p || exit 1; done
+mono TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchronousClient.exe < <(sleep 3) > "$out/down" 2>&1
+mono TorvilixRNDWCFAsynchronousServer/bin/Debug/net48/TorvilixRNDWCFAsynchronousServer.exe < <(sleep 60) > "$out/server" 2>&1 &
 server=$!
 sleep 5
-mono 002_TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchronousClient.exe < <(sleep 20) > "$out/client" 2>&1
+mono TorvilixRNDWCFAsynchronousClient/bin/Debug/net48/TorvilixRNDWCFAsynchronousClient.exe < <(sleep 20) > "$out/client" 2>&1
 pkill -P $server sleep; kill $server
 passed=0 failed=0
 check() {
