@@ -14,7 +14,7 @@ namespace Torvilix.RND.WCF.Asynchronous.Server
             Console.WriteLine("Available Endpoints :\n");
             // Endpoints come from the configuration and are listed before Open, so an address is
             // printed even if opening the host later fails.
-            serviceHost.Description.Endpoints.ToList().ForEach((endpoints) => Console.WriteLine(endpoints.Address.ToString()));
+            serviceHost.Description.Endpoints.ToList().ForEach((endpoint) => Console.WriteLine(endpoint.Address.ToString()));
             serviceHost.Open();
 
             // Blocks until Enter so the host stays open; the process then ends without calling
